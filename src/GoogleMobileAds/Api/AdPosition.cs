@@ -1,0 +1,15 @@
+namespace GoogleMobileAds.Api
+{
+	/// <summary>
+	/// Top is zero, so it is the default for an unset AdPosition.
+	/// </summary>
+	public enum AdPosition
+	{
+		Top = 0,
+		Bottom = 1,
+		TopLeft = 2,
+		TopRight = 3,
+		BottomLeft = 4,
+		BottomRight = 5,
+	}
+}
