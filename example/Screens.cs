@@ -44,10 +44,11 @@ public static class Screens
 
 	public static string Act (string action)
 	{
+		var pressed = action.StartsWith ("press:") ? GameObject.Find (action.Substring (6)) : null;
 		if (action.StartsWith ("type:"))
 			GameObject.Find ("InputField").GetComponent<InputField> ().text = action.Substring (5);
-		else if (action.StartsWith ("press:") && GameObject.Find (action.Substring (6)))
-			GameObject.Find (action.Substring (6)).GetComponent<tk2dButton> ().Press ();
+		else if (pressed)
+			pressed.GetComponent<tk2dButton> ().Press ();
 		else
 			return "nothing named " + action.Substring (action.IndexOf (':') + 1) + " shows";
 		return Run ();
@@ -77,7 +78,7 @@ public static class Screens
 		var msg1 = GameObject.Find ("msg1");
 		shown += !GameObject.Find ("dial1") ? "dial1 shut" : "dial1 open" + (msg1 ? " \"" + msg1.GetComponent<tk2dTextMesh> ().text.Replace ("\n", "\\n") + "\"" : "");
 		if (Application.loadedLevelName == "store")
-			shown += " | shelf:" + string.Concat (slots.Where (s => GameObject.Find (s).GetComponent<Renderer> ().sortingOrder > 0).Select (s => " " + s + "=" + art.spriteNames [GameObject.Find (s).GetComponent<tk2dSprite> ().spriteId]));
+			shown += " | shelf:" + string.Concat (slots.Select (GameObject.Find).Where (s => s.GetComponent<Renderer> ().sortingOrder > 0).Select (s => " " + s.name + "=" + art.spriteNames [s.GetComponent<tk2dSprite> ().spriteId]));
 		return shown;
 	}
 

@@ -57,8 +57,7 @@ namespace UnityEngine
 				GameObject.Call (script, "Update", null);
 			foreach (var routine in due.Where (routines.Contains)) {
 				routines.Remove (routine);
-				if (objects.Contains (routine.owner))
-					Step (routine);
+				Step (routine);
 			}
 		}
 
