@@ -11,6 +11,7 @@ public class zMyStore : MonoBehaviour
 	public GameObject dial1;
 	private GameObject temp;
 	private bool scene1 = true;
+	private int counting;
 	private string temp1;
 	private string temp2;
 	private int num_cafe;
@@ -309,8 +310,9 @@ public class zMyStore : MonoBehaviour
 	/// </summary>
 	IEnumerator cash_up (int price)
 	{
-		// While false, p_main, p_scene and rateUs do nothing.
+		// While any count runs, scene1 is false and p_main, p_scene and rateUs do nothing.
 		scene1 = false;       
+		counting++;
 		
 		var x = (float)(2 / price);
 		
@@ -324,10 +326,10 @@ public class zMyStore : MonoBehaviour
 			balance.text = (total + (a + 1)).ToString () + "$";			
 		}
 		
-		total = total + price;
+		total = PlayerPrefs.GetFloat ("CASH_IN_HAND") + price;
 		PlayerPrefs.SetFloat ("CASH_IN_HAND", total);
 		balance.text = PlayerPrefs.GetFloat ("CASH_IN_HAND").ToString () + "$";
-		scene1 = true;
+		scene1 = --counting == 0;
 	}
 	
 	void init ()

@@ -95,6 +95,18 @@ public class JobTests
 		Assert.Contains ("shelf: |", Screens.Act ("press:okay"));
 		Assert.Equal ("0", PlayerPrefs.GetString (AppConstants.store_toy_items [1]));
 		Assert.Equal (60, PlayerPrefs.GetFloat ("CASH_IN_HAND"));
+
+		// A second sale while the first still counts up is paid as well, and the store stays until
+		// both counts end.
+		PlayerPrefs.SetString (AppConstants.store_toy_items [0], "t1_100");
+		PlayerPrefs.SetString (AppConstants.store_toy_items [1], "t5_50");
+		Screens.Begin ("store");
+		foreach (var button in new[] { "crot1", "okay", "crot2", "okay" })
+			GameObject.Find (button).GetComponent<tk2dButton> ().Press ();
+		for (var frame = 0; frame < 20; frame++)
+			Engine.Frame (0.1f);
+		Assert.EndsWith ("level store", Screens.Act ("press:p_main"));
+		Assert.Equal (135, PlayerPrefs.GetFloat ("CASH_IN_HAND"));
 	}
 
 	[Fact]
