@@ -154,7 +154,6 @@ public class shop1: MonoBehaviour {
 	void findIndex(int num)
 	{
 		
-		bool ish = true;
 		
 		
 		if(lim==1)
@@ -174,7 +173,6 @@ public class shop1: MonoBehaviour {
 				PlayerPrefs.SetString(AppConstants.store_cafe_items[index1],ind_sav);
 				Debug.Log(PlayerPrefs.GetString(AppConstants.store_cafe_items[index1]));
 				Debug.Log("at  "+index1);
-				ish=false;
 			}
 			else
 			{
@@ -238,7 +236,6 @@ public class shop1: MonoBehaviour {
 	IEnumerator cash_up(int price)
 	{
 		scene1 = false;
-		float x = (1.0f / price);
 		float total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 		for (int i=0; i<price; i++) 
 		{
@@ -336,7 +333,7 @@ public class shop1: MonoBehaviour {
 			}
 			
 			
-			rack1[i].GetComponent<items_detail>().id="c"+(i+1);;
+			rack1[i].GetComponent<items_detail>().id="c"+(i+1);
 			rack1[i].AddComponent<jelly_effect>();
 			rack1[i].AddComponent<tk2dButton>();
 			// Taps are routed to "Main" by method name, so this component must be on that object.

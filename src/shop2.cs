@@ -91,7 +91,7 @@ public class shop2: MonoBehaviour {
 				rack1[i].GetComponent<items_detail>().price-=30;
 			}
 			
-			rack1[i].GetComponent<items_detail>().id="i"+(i+1);;
+			rack1[i].GetComponent<items_detail>().id="i"+(i+1);
 			rack1[i].AddComponent<jelly_effect>();
 			rack1[i].AddComponent<tk2dButton>();
 			rack1[i].GetComponent<tk2dButton> ().targetObject = GameObject.Find("Main");
@@ -190,7 +190,6 @@ public class shop2: MonoBehaviour {
 	void findIndex(int num)
 	{
 		
-		bool ish = true;
 		
 		if(lim==2)
 		{
@@ -207,7 +206,6 @@ public class shop2: MonoBehaviour {
 				PlayerPrefs.SetString(AppConstants.store_ice_items[index1],ind_sav);
 				Debug.Log(PlayerPrefs.GetString(AppConstants.store_ice_items[index1]));
 				Debug.Log("at  "+index1);
-				ish=false;
 			}
 			else
 			{
@@ -270,7 +268,6 @@ public class shop2: MonoBehaviour {
 	IEnumerator cash_up(int price)
 	{
 		scene1 = false;
-		float x = (1.0f / price);
 		float total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 		for (int i=0; i<price; i++) 
 		{

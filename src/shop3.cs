@@ -169,7 +169,6 @@ public class shop3 : MonoBehaviour
 	
 	void findIndex (int num)
 	{
-		var xf = true;
 		if (lim == 3) {
 			// "0" marks a free slot. zMyStore splits the stored "id_price" on its separators.
 			if (PlayerPrefs.GetString (AppConstants.store_toy_items [index1]) == "0") {
@@ -182,7 +181,6 @@ public class shop3 : MonoBehaviour
 				PlayerPrefs.SetString (AppConstants.store_toy_items [index1], ind_sav);		
 				Debug.Log (PlayerPrefs.GetString (AppConstants.store_toy_items [index1]));
 				Debug.Log ("at  " + index1);
-				xf = false;
 			} else {
 				
 				// Walks slots up to index 3. index1 is not reset, so a later search starts at the
@@ -241,8 +239,6 @@ public class shop3 : MonoBehaviour
 	{
 		// While false, sale, p_main and p_store do nothing.
 		scene1 = false;       
-
-		var x = (float)(1f / price);
 
 		var total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 		

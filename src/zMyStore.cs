@@ -12,15 +12,11 @@ public class zMyStore : MonoBehaviour
 	private GameObject temp;
 	private bool scene1 = true;
 	private int counting;
-	private string temp1;
-	private string temp2;
 	private int num_cafe;
 	private int num_ice;
 	private int num_toys;
 	private int type;
 	private int price;
-	private float total;
-	private string[] words;
 	/// <summary>
 	/// For example, "t5_100" splits into "t5" and "100".
 	/// </summary>
@@ -32,8 +28,7 @@ public class zMyStore : MonoBehaviour
 	/// </summary>
 	IEnumerator ani_man ()
 	{
-		var time1 = 0;
-		time1 = Random.Range (3, 7);
+		var time1 = Random.Range (3, 7);
 		
 		yield return new WaitForSeconds (time1);
 		GameObject.Find ("chara").GetComponent<tk2dSpriteAnimator> ().Play ();
@@ -238,7 +233,6 @@ public class zMyStore : MonoBehaviour
 				price = int.Parse (temp [1]);
 				price = (price / 2);
 				
-				total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 				StartCoroutine (cash_up (price));
 				
 				// Setting the slot to "0" frees it at once, while cash_up is still counting.
@@ -261,7 +255,6 @@ public class zMyStore : MonoBehaviour
 				price = int.Parse (temp [1]);
 				price = (price / 2);
 				
-				total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 				StartCoroutine (cash_up (price));
 				
 				PlayerPrefs.SetString (AppConstants.store_ice_items [num_ice - 1], "0");
@@ -282,7 +275,6 @@ public class zMyStore : MonoBehaviour
 				price = int.Parse (temp [1]);
 				price = (price / 2);
 				
-				total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 				StartCoroutine (cash_up (price));
 				
 				// A freed toy slot can be filled again by shop3's findIndex.
@@ -313,8 +305,6 @@ public class zMyStore : MonoBehaviour
 		// While any count runs, scene1 is false and p_main, p_scene and rateUs do nothing.
 		scene1 = false;       
 		counting++;
-		
-		var x = (float)(2 / price);
 		
 		var total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 		
