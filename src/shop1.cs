@@ -18,12 +18,12 @@ public class shop1: MonoBehaviour {
 	public tk2dTextMesh balance;
 	private GameObject dia_sold, dia_money, dia_limit;
 	/// <summary>
-	/// xyz is the 1-based item number awaiting confirmation. lim selects the shop branch (1 =
-	/// snack). index1 is the slot scan position and is never reset, so each scan resumes where the
-	/// last one stopped.
+	/// num_item is the 1-based item number awaiting confirmation. item_type selects the shop branch
+	/// (1 = snack). slot_index is the slot scan position and is never reset, so each scan resumes
+	/// where the last one stopped.
 	/// </summary>
-	int xyz, lim, index1;
-	string ind_sav;
+	int num_item, item_type, slot_index;
+	string id_price;
 	/// <summary>
 	/// False while cash_up is counting down. It blocks new confirmations and scene changes until
 	/// the charge is saved.
@@ -64,9 +64,9 @@ public class shop1: MonoBehaviour {
 		
 		if(rack1[num-1].GetComponent<items_detail>().type=="snack")
 		{
-			lim=1;
-			ind_sav=rack1[num-1].GetComponent<items_detail>().id;
-			ind_sav+=("_"+rack1[num-1].GetComponent<items_detail>().price);
+			item_type=1;
+			id_price=rack1[num-1].GetComponent<items_detail>().id;
+			id_price+=("_"+rack1[num-1].GetComponent<items_detail>().price);
 			
 		}
 		
@@ -78,7 +78,7 @@ public class shop1: MonoBehaviour {
 		{
 			dial1.SetActive (true);
 			
-			xyz = num;
+			num_item = num;
 		}
 		
 	}
@@ -156,10 +156,10 @@ public class shop1: MonoBehaviour {
 		
 		
 		
-		if(lim==1)
+		if(item_type==1)
 		{
 			// Only a slot holding exactly "0" counts as free.
-			if(PlayerPrefs.GetString(AppConstants.store_cafe_items[index1])=="0")
+			if(PlayerPrefs.GetString(AppConstants.store_cafe_items[slot_index])=="0")
 			{
 				
 				dialog(1);
@@ -170,16 +170,16 @@ public class shop1: MonoBehaviour {
 				Debug.Log("saved");
 				
 				
-				PlayerPrefs.SetString(AppConstants.store_cafe_items[index1],ind_sav);
-				Debug.Log(PlayerPrefs.GetString(AppConstants.store_cafe_items[index1]));
-				Debug.Log("at  "+index1);
+				PlayerPrefs.SetString(AppConstants.store_cafe_items[slot_index],id_price);
+				Debug.Log(PlayerPrefs.GetString(AppConstants.store_cafe_items[slot_index]));
+				Debug.Log("at  "+slot_index);
 			}
 			else
 			{
-				if(index1<6)
+				if(slot_index<6)
 				{
 					Debug.Log("not find");
-					index1++;
+					slot_index++;
 					findIndex(num);
 				}
 				else
@@ -203,9 +203,9 @@ public class shop1: MonoBehaviour {
 	void okay()
 	{
 		ok1 = true;
-		if(lim==1)
+		if(item_type==1)
 		{
-			saleC(xyz);
+			saleC(num_item);
 		}
 		dial1.SetActive (false);
 	}

@@ -16,10 +16,10 @@ public class shop2: MonoBehaviour {
 	public tk2dTextMesh balance;
 	private GameObject dia_sold, dia_money, dia_limit;
 	/// <summary>
-	/// lim = 2 marks the ice branch. index1 persists across purchases.
+	/// item_type = 2 marks the ice branch. slot_index persists across purchases.
 	/// </summary>
-	int xyz, lim, index1;
-	string ind_sav;
+	int num_item, item_type, slot_index;
+	string id_price;
 	bool scene1=true;
 	
 	// Use this for initialization
@@ -103,23 +103,23 @@ public class shop2: MonoBehaviour {
 	void sale(int num)
 	{
 		
-		// Only items typed "ice" set lim and the saved id_price string.
+		// Only items typed "ice" set item_type and the id_price string to save.
 		if(rack1[num-1].GetComponent<items_detail>().type=="ice")
 		{
-			lim=2;
-			ind_sav=rack1[num-1].GetComponent<items_detail>().id;
-			ind_sav+=("_"+rack1[num-1].GetComponent<items_detail>().price);
+			item_type=2;
+			id_price=rack1[num-1].GetComponent<items_detail>().id;
+			id_price+=("_"+rack1[num-1].GetComponent<items_detail>().price);
 			
 		}
 		
 		
 		
-		// Ignored while cash_up runs, so xyz stays fixed for the pending charge.
+		// Ignored while cash_up runs, so num_item stays fixed for the pending charge.
 		if(scene1)
 		{
 			dial1.SetActive (true);
 			
-			xyz = num;
+			num_item = num;
 		}
 		
 	}
@@ -184,16 +184,16 @@ public class shop2: MonoBehaviour {
 		ok1 = false;
 	}
 	/// <summary>
-	/// Scans ice slots from index1 up to 9. The first "0" slot receives id_price; if none is found,
-	/// the no-room notice shows.
+	/// Scans ice slots from slot_index up to 9. The first "0" slot receives id_price; if none is
+	/// found, the no-room notice shows.
 	/// </summary>
 	void findIndex(int num)
 	{
 		
 		
-		if(lim==2)
+		if(item_type==2)
 		{
-			if(PlayerPrefs.GetString(AppConstants.store_ice_items[index1])=="0")
+			if(PlayerPrefs.GetString(AppConstants.store_ice_items[slot_index])=="0")
 			{
 				Debug.Log("item sold successfully");
 				dialog(1);
@@ -203,16 +203,16 @@ public class shop2: MonoBehaviour {
 				Debug.Log("saved");
 				
 				
-				PlayerPrefs.SetString(AppConstants.store_ice_items[index1],ind_sav);
-				Debug.Log(PlayerPrefs.GetString(AppConstants.store_ice_items[index1]));
-				Debug.Log("at  "+index1);
+				PlayerPrefs.SetString(AppConstants.store_ice_items[slot_index],id_price);
+				Debug.Log(PlayerPrefs.GetString(AppConstants.store_ice_items[slot_index]));
+				Debug.Log("at  "+slot_index);
 			}
 			else
 			{
-				if(index1<9)
+				if(slot_index<9)
 				{
 					Debug.Log("not find");
-					index1++;
+					slot_index++;
 					findIndex(num);
 				}
 				else
@@ -231,14 +231,14 @@ public class shop2: MonoBehaviour {
 		dial1.SetActive (false);
 	}
 	/// <summary>
-	/// The purchase proceeds only when lim is 2.
+	/// The purchase proceeds only when item_type is 2.
 	/// </summary>
 	void okay()
 	{
 		ok1 = true;
-		if(lim==2)
+		if(item_type==2)
 		{
-			saleC(xyz);
+			saleC(num_item);
 		}
 		dial1.SetActive (false);
 	}

@@ -14,10 +14,10 @@ public class shop3 : MonoBehaviour
 	private GameObject dia_money;
 	private GameObject dia_limit;
 	private bool scene1 = true;
-	private int xyz;
-	private int lim;
-	private int index1;
-	private string ind_sav;
+	private int num_item;
+	private int item_type;
+	private int slot_index;
+	private string id_price;
 	public bool ok1;
 	public tk2dTextMesh balance;
 	void Start ()
@@ -95,17 +95,18 @@ public class shop3 : MonoBehaviour
 	
 	void sale (int num)
 	{
-		// Only toys set lim to 3, and okay buys only when lim is 3. ind_sav looks like "t5_100".
+		// Only toys set item_type to 3, and okay buys only when item_type is 3. id_price looks like
+		// "t5_100".
 		if (rack1 [(num - 1)].GetComponent<items_detail> ().type == "toy") {
-			lim = 3;
-			ind_sav = rack1 [(num - 1)].GetComponent<items_detail> ().id;
-			ind_sav = ind_sav + "_" + rack1 [(num - 1)].GetComponent<items_detail> ().price.ToString ();
+			item_type = 3;
+			id_price = rack1 [(num - 1)].GetComponent<items_detail> ().id;
+			id_price = id_price + "_" + rack1 [(num - 1)].GetComponent<items_detail> ().price.ToString ();
 		}
 		
 		// scene1 is false while cash_up runs, so no dialog opens mid-count.
 		if (scene1) {
 			dial1.SetActive (true);
-			xyz = num;
+			num_item = num;
 		}
 	}
 	
@@ -169,25 +170,25 @@ public class shop3 : MonoBehaviour
 	
 	void findIndex (int num)
 	{
-		if (lim == 3) {
+		if (item_type == 3) {
 			// "0" marks a free slot. zMyStore splits the stored "id_price" on its separators.
-			if (PlayerPrefs.GetString (AppConstants.store_toy_items [index1]) == "0") {
+			if (PlayerPrefs.GetString (AppConstants.store_toy_items [slot_index]) == "0") {
 				dialog (1);
 				
 				GameObject.Find ("Main").GetComponent<s0_particles> ().play1 ();
 				
 				StartCoroutine (cash_up (rack1 [(num - 1)].GetComponent<items_detail> ().price));
 				Debug.Log ("saved");
-				PlayerPrefs.SetString (AppConstants.store_toy_items [index1], ind_sav);		
-				Debug.Log (PlayerPrefs.GetString (AppConstants.store_toy_items [index1]));
-				Debug.Log ("at  " + index1);
+				PlayerPrefs.SetString (AppConstants.store_toy_items [slot_index], id_price);		
+				Debug.Log (PlayerPrefs.GetString (AppConstants.store_toy_items [slot_index]));
+				Debug.Log ("at  " + slot_index);
 			} else {
 				
-				// Walks slots up to index 3. index1 is not reset, so a later search starts at the
+				// Walks slots up to index 3. slot_index is not reset, so a later search starts at the
 				// last slot it reached.
-				if (index1 < 3) {
+				if (slot_index < 3) {
 					Debug.Log ("not find");
-					index1 = index1 + 1;
+					slot_index = slot_index + 1;
 					findIndex (num);
 				} else {
 					dialog (3);
@@ -204,8 +205,8 @@ public class shop3 : MonoBehaviour
 	void okay ()
 	{
 		ok1 = true;
-		if (lim == 3) {
-			saleC (xyz);
+		if (item_type == 3) {
+			saleC (num_item);
 		}
 		dial1.SetActive (false);
 	}
