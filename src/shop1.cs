@@ -28,7 +28,7 @@ public class shop1: MonoBehaviour {
 	/// False while cash_up is counting down. It blocks new confirmations and scene changes until
 	/// the charge is saved.
 	/// </summary>
-	bool scene1=true;
+	bool ready=true;
 	
 	
 	// Use this for initialization
@@ -74,7 +74,7 @@ public class shop1: MonoBehaviour {
 		
 		// A tap during a countdown is ignored, so the pending item number cannot change
 		// mid-purchase.
-		if(scene1)
+		if(ready)
 		{
 			dial1.SetActive (true);
 			
@@ -211,13 +211,13 @@ public class shop1: MonoBehaviour {
 	}
 	void p_main()
 	{
-		if(scene1)
+		if(ready)
 			Application.LoadLevel ("scroll1");
 	}
 	void p_store()
 	{
 		GameManager.Instance.sceneb=Application.loadedLevelName;
-		if(scene1)
+		if(ready)
 			Application.LoadLevel ("store");
 	}
 	
@@ -235,7 +235,7 @@ public class shop1: MonoBehaviour {
 	/// </summary>
 	IEnumerator cash_up(int price)
 	{
-		scene1 = false;
+		ready = false;
 		float total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 		for (int i=0; i<price; i++) 
 		{
@@ -251,7 +251,7 @@ public class shop1: MonoBehaviour {
 		PlayerPrefs.SetFloat ("CASH_IN_HAND", total);
 		
 		balance.text = PlayerPrefs.GetFloat ("CASH_IN_HAND").ToString () + "$";
-		scene1=true;
+		ready=true;
 	}
 	
 	/// <summary>

@@ -20,7 +20,7 @@ public class shop2: MonoBehaviour {
 	/// </summary>
 	int num_item, item_type, slot_index;
 	string id_price;
-	bool scene1=true;
+	bool ready=true;
 	
 	// Use this for initialization
 	void Start () 
@@ -115,7 +115,7 @@ public class shop2: MonoBehaviour {
 		
 		
 		// Ignored while cash_up runs, so num_item stays fixed for the pending charge.
-		if(scene1)
+		if(ready)
 		{
 			dial1.SetActive (true);
 			
@@ -244,13 +244,13 @@ public class shop2: MonoBehaviour {
 	}
 	void p_main()
 	{
-		if(scene1)
+		if(ready)
 			Application.LoadLevel ("scroll1");
 	}
 	void p_store()
 	{
 		GameManager.Instance.sceneb=Application.loadedLevelName;
-		if(scene1)
+		if(ready)
 			Application.LoadLevel ("store");
 	}
 	
@@ -263,11 +263,11 @@ public class shop2: MonoBehaviour {
 	
 	/// <summary>
 	/// Counts the display down 1 per step, yielding every third step. For price 100 that is 34
-	/// yields. The cash is saved only at the end, and scene1 re-enables input.
+	/// yields. The cash is saved only at the end, and setting ready re-enables input.
 	/// </summary>
 	IEnumerator cash_up(int price)
 	{
-		scene1 = false;
+		ready = false;
 		float total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 		for (int i=0; i<price; i++) 
 		{
@@ -283,7 +283,7 @@ public class shop2: MonoBehaviour {
 		PlayerPrefs.SetFloat ("CASH_IN_HAND", total);
 		
 		balance.text = PlayerPrefs.GetFloat ("CASH_IN_HAND").ToString () + "$";
-		scene1=true;
+		ready=true;
 	}
 	
 }

@@ -13,7 +13,7 @@ public class shop3 : MonoBehaviour
 	private GameObject dia_sold;
 	private GameObject dia_money;
 	private GameObject dia_limit;
-	private bool scene1 = true;
+	private bool ready = true;
 	private int num_item;
 	private int item_type;
 	private int slot_index;
@@ -103,8 +103,8 @@ public class shop3 : MonoBehaviour
 			id_price = id_price + "_" + rack1 [(num - 1)].GetComponent<items_detail> ().price.ToString ();
 		}
 		
-		// scene1 is false while cash_up runs, so no dialog opens mid-count.
-		if (scene1) {
+		// ready is false while cash_up runs, so no dialog opens mid-count.
+		if (ready) {
 			dial1.SetActive (true);
 			num_item = num;
 		}
@@ -213,7 +213,7 @@ public class shop3 : MonoBehaviour
 	
 	void p_main ()
 	{       
-		if (scene1) {
+		if (ready) {
 			Application.LoadLevel ("scroll1");
 		}
 	}
@@ -222,7 +222,7 @@ public class shop3 : MonoBehaviour
 	{
 		// Stores the scene name again before leaving, so the store can load it back.
 		GameManager.Instance.sceneb = Application.loadedLevelName;
-		if (scene1) {
+		if (ready) {
 			Application.LoadLevel ("store");
 		}
 	}
@@ -239,7 +239,7 @@ public class shop3 : MonoBehaviour
 	IEnumerator cash_up (int price)
 	{
 		// While false, sale, p_main and p_store do nothing.
-		scene1 = false;       
+		ready = false;       
 
 		var total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
 		
@@ -254,6 +254,6 @@ public class shop3 : MonoBehaviour
 		PlayerPrefs.SetFloat ("CASH_IN_HAND", total);
 		balance.text = PlayerPrefs.GetFloat ("CASH_IN_HAND").ToString () + "$";
 		
-		scene1 = true;
+		ready = true;
 	}
 }

@@ -10,7 +10,7 @@ public class zMyStore : MonoBehaviour
 	public tk2dTextMesh balance;
 	public GameObject dial1;
 	private GameObject temp;
-	private bool scene1 = true;
+	private bool ready = true;
 	private int counting;
 	private int num_cafe;
 	private int num_ice;
@@ -148,14 +148,14 @@ public class zMyStore : MonoBehaviour
 	
 	void p_main ()
 	{       
-		if (scene1) {
+		if (ready) {
             Application.LoadLevel("2_SEL");
 		}
 	}
 	
 	void p_scene ()
 	{       
-		if (scene1) {
+		if (ready) {
 			
 			// Returns to whichever scene last stored sceneb.
 			Application.LoadLevel (GameManager.Instance.sceneb);
@@ -164,7 +164,7 @@ public class zMyStore : MonoBehaviour
 
     void rateUs()
     {
-        if (scene1)
+        if (ready)
         {
             AdsHandler.Instance.RateUs();
         }
@@ -302,8 +302,8 @@ public class zMyStore : MonoBehaviour
 	/// </summary>
 	IEnumerator cash_up (int price)
 	{
-		// While any count runs, scene1 is false and p_main, p_scene and rateUs do nothing.
-		scene1 = false;       
+		// While any count runs, ready is false and p_main, p_scene and rateUs do nothing.
+		ready = false;       
 		counting++;
 		
 		var total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
@@ -319,7 +319,7 @@ public class zMyStore : MonoBehaviour
 		total = PlayerPrefs.GetFloat ("CASH_IN_HAND") + price;
 		PlayerPrefs.SetFloat ("CASH_IN_HAND", total);
 		balance.text = PlayerPrefs.GetFloat ("CASH_IN_HAND").ToString () + "$";
-		scene1 = --counting == 0;
+		ready = --counting == 0;
 	}
 	
 	void init ()
