@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// One for the whole run, kept across scene loads. sceneb names the shop that last opened the
+/// One for the whole run, kept across scene loads. back_scene names the shop that last opened the
 /// store, so that zMyStore.p_scene can load it back.
 /// </summary>
 public class GameManager : MonoBehaviour
 {
-	public string sceneb;
+	public string back_scene;
 	private static GameManager instance;
 	
 	public static GameManager Instance {

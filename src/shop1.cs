@@ -40,7 +40,7 @@ public class shop1: MonoBehaviour {
 		dia_sold.SetActive(false);
 		dia_money.SetActive(false);
 		dia_limit.SetActive(false);
-		GameManager.Instance.sceneb=Application.loadedLevelName;
+		GameManager.Instance.back_scene=Application.loadedLevelName;
 		dial1.SetActive (false);
 		balance.text =  PlayerPrefs.GetFloat ("CASH_IN_HAND").ToString () + "$";
 		
@@ -216,7 +216,7 @@ public class shop1: MonoBehaviour {
 	}
 	void p_store()
 	{
-		GameManager.Instance.sceneb=Application.loadedLevelName;
+		GameManager.Instance.back_scene=Application.loadedLevelName;
 		if(ready)
 			Application.LoadLevel ("store");
 	}

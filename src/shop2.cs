@@ -31,7 +31,7 @@ public class shop2: MonoBehaviour {
 		dia_sold.SetActive(false);
 		dia_money.SetActive(false);
 		dia_limit.SetActive(false);
-		GameManager.Instance.sceneb=Application.loadedLevelName;
+		GameManager.Instance.back_scene=Application.loadedLevelName;
 		dial1.SetActive (false);
 		balance.text =  PlayerPrefs.GetFloat ("CASH_IN_HAND").ToString () + "$";
 		rack1 [0] = GameObject.Find ("i1");
@@ -249,7 +249,7 @@ public class shop2: MonoBehaviour {
 	}
 	void p_store()
 	{
-		GameManager.Instance.sceneb=Application.loadedLevelName;
+		GameManager.Instance.back_scene=Application.loadedLevelName;
 		if(ready)
 			Application.LoadLevel ("store");
 	}

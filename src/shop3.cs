@@ -30,7 +30,7 @@ public class shop3 : MonoBehaviour
 		dia_limit.SetActive (false);
 		
 		// Records this scene so the store screen's back button can return here.
-		GameManager.Instance.sceneb = Application.loadedLevelName;
+		GameManager.Instance.back_scene = Application.loadedLevelName;
 		
 		dial1.SetActive (false);
 		
@@ -221,7 +221,7 @@ public class shop3 : MonoBehaviour
 	void p_store ()
 	{
 		// Stores the scene name again before leaving, so the store can load it back.
-		GameManager.Instance.sceneb = Application.loadedLevelName;
+		GameManager.Instance.back_scene = Application.loadedLevelName;
 		if (ready) {
 			Application.LoadLevel ("store");
 		}

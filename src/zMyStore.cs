@@ -157,8 +157,8 @@ public class zMyStore : MonoBehaviour
 	{       
 		if (ready) {
 			
-			// Returns to whichever scene last stored sceneb.
-			Application.LoadLevel (GameManager.Instance.sceneb);
+			// Returns to whichever scene last stored back_scene.
+			Application.LoadLevel (GameManager.Instance.back_scene);
 		}
 	}
 
