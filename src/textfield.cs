@@ -8,10 +8,10 @@ using UnityEngine.UI;
 public class textfield : MonoBehaviour {
 	
 	public InputField  name;
-	private GameObject but;
+	private GameObject button;
 	// Use this for initialization
 	void Start () {
-		but=GameObject.Find("Button");
+		button=GameObject.Find("Button");
 	}
 	
 	public void next() {
@@ -28,9 +28,9 @@ public class textfield : MonoBehaviour {
 		Debug.Log("asdasdasdasdasdasdas"+name.text);
 		// Checked every frame, so clearing the field hides the button again.
 		if (name.text.Length!=0) {
-			but.SetActive(true);
+			button.SetActive(true);
 		} else {
-			but.SetActive(false);
+			button.SetActive(false);
 		}
 	}
 }

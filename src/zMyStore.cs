@@ -28,9 +28,9 @@ public class zMyStore : MonoBehaviour
 	/// </summary>
 	IEnumerator ani_man ()
 	{
-		var time1 = Random.Range (3, 7);
+		var delay = Random.Range (3, 7);
 		
-		yield return new WaitForSeconds (time1);
+		yield return new WaitForSeconds (delay);
 		GameObject.Find ("chara").GetComponent<tk2dSpriteAnimator> ().Play ();
 		
 		StartCoroutine (ani_man ());
