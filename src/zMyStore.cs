@@ -10,8 +10,8 @@ public class zMyStore : MonoBehaviour
 	public tk2dTextMesh balance;
 	public GameObject dial1;
 	private GameObject temp;
-	private bool ready = true;
 	private int counting;
+	private bool ready { get { return counting == 0; } }
 	private int num_cafe;
 	private int num_ice;
 	private int num_toys;
@@ -303,7 +303,6 @@ public class zMyStore : MonoBehaviour
 	IEnumerator cash_up (int price)
 	{
 		// While any count runs, ready is false and p_main, p_scene and rateUs do nothing.
-		ready = false;       
 		counting++;
 		
 		var total = PlayerPrefs.GetFloat ("CASH_IN_HAND");
@@ -319,7 +318,7 @@ public class zMyStore : MonoBehaviour
 		total = PlayerPrefs.GetFloat ("CASH_IN_HAND") + price;
 		PlayerPrefs.SetFloat ("CASH_IN_HAND", total);
 		balance.text = PlayerPrefs.GetFloat ("CASH_IN_HAND").ToString () + "$";
-		ready = --counting == 0;
+		counting--;
 	}
 	
 	void init ()
